@@ -102,12 +102,12 @@ public class ship : MonoBehaviour {
         firePoint = transform.Find("firePoint");
 
 
-        // Both game-over buttons end up with the restart button's image colour at alpha 0.
+        // Both game-over buttons keep their own image colour, at alpha 0.
         Color alpha = gameOverBtnRestart.GetComponent<Image>().color;
         alpha.a = 0;
         gameOverBtnRestart.GetComponent<Image>().color = alpha;
 
-        Color alpha2 = gameOverBtnRestart.GetComponent<Image>().color;
+        Color alpha2 = gameOverBtnMenu.GetComponent<Image>().color;
         alpha2.a = 0;
         gameOverBtnMenu.GetComponent<Image>().color = alpha2;
 
