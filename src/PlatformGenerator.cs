@@ -42,7 +42,7 @@ public class PlatformGenerator : MonoBehaviour {
 
 		if (transform.position.x < generationPoint.position.x) {
 			airheight=0;
-			int imazio=UnityEngine.Random.Range(0, prazl);
+			int imazio=UnityEngine.Random.Range(0, prazl + 1);
 			// The first step uses a fixed gap of 12 instead of distancebetween.
 			if(cnt==1)
 			{
