@@ -63,7 +63,7 @@ public static class Program
         var player = GameObject.Find("player");
         if (player == null) return;
         var p = player.transform.position;
-        Console.WriteLine("near the player: " + string.Join(" ", live.Where(o => o != player && o.GetComponent<BoxCollider2D>() != null)
+        Console.WriteLine("near the player: " + string.Join(" ", live.Where(o => o.GetComponent<BoxCollider2D>() != null)
             .Where(o => Math.Abs(o.transform.position.x - p.x) < 60 && Math.Abs(o.transform.position.y - p.y) < 30)
             .Select(o => FormattableString.Invariant($"{o.name}({o.transform.position.x:0.0},{o.transform.position.y:0.0})"))));
     }

@@ -7,10 +7,10 @@ using Xunit;
 
 public class MenuTests
 {
-    internal static void Open(int scene, string unlocked = null)
+    internal static void Open(int scene, string key = null)
     {
         PlayerPrefs.DeleteAll();
-        if (unlocked != null) PlayerPrefs.SetInt(unlocked, 1);
+        if (key != null) PlayerPrefs.SetInt(key, 1);
         Scenes.Register();
         Engine.Load(scene);
         Engine.Step();
