@@ -85,12 +85,11 @@ public class MenuTests
         var output = new StringWriter();
         Console.SetOut(output);
         Open(1);
-        var start = Time.time;
         var shown = new List<float>();
         for (int i = 0; i < 3000 && shown.Count < 2; i++)
         {
             Engine.Step();
-            if (output.ToString().Contains("interstitial")) shown.Add(Time.time - start);
+            if (output.ToString().Contains("interstitial")) shown.Add((float)Math.Round((i + 1) * Time.deltaTime, 2));
             output.GetStringBuilder().Clear();
         }
         Console.SetOut(screen);
