@@ -31,6 +31,8 @@ namespace GoogleMobileAds.Api
         }
 
         public void LoadAd(AdRequest request) => Console.WriteLine($"ad: banner {id} at {position}");
+
+        public void Destroy() => Console.WriteLine($"ad: banner {id} removed");
     }
 
     public class InterstitialAd
@@ -51,6 +53,8 @@ namespace GoogleMobileAds.Api
         }
 
         public bool IsLoaded() => loaded;
+
+        public void Destroy() => loaded = false;
 
         /// <summary>Nobody is there to look at it, so it closes at once.</summary>
         public void Show()

@@ -33,6 +33,7 @@ namespace UnityEngine
 
         public static void Load(int i)
         {
+            foreach (var b in objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.awake).ToList()) Send(b, "OnDestroy");
             foreach (var o in objects) o.gone = true;
             objects.Clear(); invokes.Clear(); destroys.Clear(); touching.Clear();
             Scene = i;
