@@ -23,6 +23,7 @@ public class MainMenu : MonoBehaviour {
 	public Button btnRight, btnLeft, btnLevel1, btnLevel2,btnLevel3,btnLevel4,btnLevel2Passive,btnLevel3Passive,btnLevel4Passive;
 
 	InterstitialAd interstitial;
+	BannerView banner;
 	// Use this for initialization
 	void Start () {
 		// Integer Random.Range excludes the upper bound, so the first ad request comes 8 to 14
@@ -199,8 +200,14 @@ public class MainMenu : MonoBehaviour {
 	private void showBannerAd()
 	{
 		AdRequest request = new AdRequest.Builder().Build();
-		BannerView banner=new BannerView(adBannerID,AdSize.SmartBanner,AdPosition.Top);
+		banner=new BannerView(adBannerID,AdSize.SmartBanner,AdPosition.Top);
 		banner.LoadAd (request);
+	}
+
+	void OnDestroy()
+	{
+		banner.Destroy();
+		interstitial?.Destroy();
 	}
 
 	// Update is called once per frame
@@ -233,6 +240,7 @@ public class MainMenu : MonoBehaviour {
 
 	private void RequestInterstitialAds()
 	{
+		interstitial?.Destroy();
 		interstitial = new InterstitialAd (adTransID);
 		AdRequest request = new AdRequest.Builder ().Build ();
 		// Handlers are attached before LoadAd so the loaded event is not missed.

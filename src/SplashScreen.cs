@@ -17,6 +17,8 @@ public class SplashScreen : MonoBehaviour {
         // scenes.
         int soundactive = PlayerPrefs.GetInt("Sound",1);
         PlayerPrefs.SetInt("Sound", soundactive);
+        btnSound.gameObject.SetActive(soundactive == 1);
+        btnSoundPassive.gameObject.SetActive(soundactive != 1);
         // The first interstitial request comes after 8 to 14 s.
         int waitTime = Random.Range(8, 15);
         Invoke("RequestInterstitialAds", waitTime);
@@ -25,18 +27,26 @@ public class SplashScreen : MonoBehaviour {
 
 
     InterstitialAd interstitial;
+    BannerView bannerView;
 
     void showBannerAd()
     {
         AdRequest request = new AdRequest.Builder().Build();
 
-        BannerView bannerView = new BannerView(MainMenu.adBannerID, AdSize.SmartBanner, AdPosition.Top);
+        bannerView = new BannerView(MainMenu.adBannerID, AdSize.SmartBanner, AdPosition.Top);
 
         bannerView.LoadAd(request);
     }
 
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+        interstitial?.Destroy();
+    }
+
     private void RequestInterstitialAds()
     {
+        interstitial?.Destroy();
         interstitial = new InterstitialAd(MainMenu.adTransID);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.OnAdLoaded += interstitial_OnAdLoaded;

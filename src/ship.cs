@@ -65,6 +65,7 @@ public class ship : MonoBehaviour {
     bool isShieldActive;
 
     InterstitialAd interstitial;
+    BannerView bannerView;
 
     private void Awake()
     {
@@ -118,10 +119,16 @@ public class ship : MonoBehaviour {
         AdRequest request = new AdRequest.Builder().Build();
 
 
-        // Each call creates a new top banner from MainMenu.adBannerID.
-        BannerView bannerView = new BannerView(MainMenu.adBannerID, AdSize.SmartBanner, AdPosition.Top);
+        // Each game creates a new top banner from MainMenu.adBannerID; OnDestroy removes it.
+        bannerView = new BannerView(MainMenu.adBannerID, AdSize.SmartBanner, AdPosition.Top);
 
         bannerView.LoadAd(request);
+    }
+
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+        interstitial?.Destroy();
     }
 
     void Start () {
@@ -492,8 +499,9 @@ public class ship : MonoBehaviour {
 
     private void RequestInterstitialAds()
     {
-        // A new ad object is made per request. Only a successful load schedules the next request,
-        // 22 to 31 s later. If a load fails, no further request follows.
+        // A new ad object is made per request and the previous one is destroyed. Only a successful
+        // load schedules the next request, 22 to 31 s later. If a load fails, no further request follows.
+        interstitial?.Destroy();
         interstitial = new InterstitialAd(MainMenu.adTransID);
         
         AdRequest request = new AdRequest.Builder().Build();

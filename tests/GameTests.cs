@@ -120,8 +120,14 @@ public class GameTests
         Assert.Equal(Text("AltinText"), "Score: " + PlayerPrefs.GetInt("Score", -1));
         var colour = ship.gameOverBtnMenu.GetComponent<Image>().color;
         Assert.Equal((1f, 0f, 0f), (colour.r, colour.g, colour.a));
+        var screen = Console.Out;
+        var output = new System.IO.StringWriter();
+        Console.SetOut(output);
         Program.Command("tap gameOverBtnRestart");
+        Console.SetOut(screen);
         Assert.Equal(2, Engine.Scene);
+        // The old game's banner goes before the new game shows its own.
+        Assert.Matches(@"banner \S+ removed\s+ad: banner \S+ at Top", output.ToString());
         Assert.NotNull(GameObject.Find("can5"));
         Touch(Praz("targetGenerator", 0), 5);
         Program.Command("tap gameOverBtnMenu");
