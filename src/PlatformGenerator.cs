@@ -114,7 +114,7 @@ public class PlatformGenerator : MonoBehaviour {
 						for(int i=0;i<ran+1;i++)
 						{
 							Instantiate (praz[imazio], position, transform.rotation);
-							position=new Vector3 (transform.position.x + platformWidth+12+i*3, transform.position.y+airheight, transform.position.z);
+							position=new Vector3 (transform.position.x + platformWidth+12+(i+1)*3, transform.position.y+airheight, transform.position.z);
 						}
 
 					}
