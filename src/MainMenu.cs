@@ -17,7 +17,7 @@ public class MainMenu : MonoBehaviour {
 	/// PlatformGenerator reads this to pick the platform prefab and target range, so it must be one
 	/// of "Level1" to "Level4".
 	/// </summary>
-	public static string selecetedLevel = "Level1";
+	public static string selectedLevel = "Level1";
 	public static string adBannerID="YOUR_BANNER_AD_UNIT_ID";
 	public static string adTransID="YOUR_INTERSTITIAL_AD_UNIT_ID";
 	public Button btnRight, btnLeft, btnLevel1, btnLevel2,btnLevel3,btnLevel4,btnLevel2Passive,btnLevel3Passive,btnLevel4Passive;
@@ -45,27 +45,27 @@ public class MainMenu : MonoBehaviour {
 
 	public void btnLevel1Clicked()
 	{
-		selecetedLevel="Level1";
+		selectedLevel="Level1";
 		// All four level buttons load build index 2; the level is told apart only by
-		// selecetedLevel.
+		// selectedLevel.
 		SceneManager.LoadScene(2);
 
 	}
 	public void btnLevel2Clicked()
 	{
-		selecetedLevel="Level2";
+		selectedLevel="Level2";
 		SceneManager.LoadScene(2);
 		
 	}
 	public void btnLevel3Clicked()
 	{
-		selecetedLevel="Level3";
+		selectedLevel="Level3";
 		SceneManager.LoadScene(2);
 		
 	}
 	public void btnLevel4Clicked()
 	{
-		selecetedLevel="Level4";
+		selectedLevel="Level4";
 		SceneManager.LoadScene(2);
 		
 	}

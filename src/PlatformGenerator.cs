@@ -59,21 +59,21 @@ public class PlatformGenerator : MonoBehaviour {
 					// Each level draws from its own slice of praz: Level1 0-14, Level2 15-29,
 					// Level3 20-39, Level4 25-49. An index past the array end or an entry without
 					// Target throws; the catch then spawns nothing for this step.
-					if(MainMenu.selecetedLevel=="Level1")
+					if(MainMenu.selectedLevel=="Level1")
 					{
 						prazl=15;
 					}
-					if(MainMenu.selecetedLevel=="Level2")
+					if(MainMenu.selectedLevel=="Level2")
 					{
 						prazlxx=15;	
 						prazl=30;
 					}
-					if(MainMenu.selecetedLevel=="Level3")
+					if(MainMenu.selectedLevel=="Level3")
 					{
 						prazlxx=20;
 						prazl=40;
 					}
-					if(MainMenu.selecetedLevel=="Level4")
+					if(MainMenu.selectedLevel=="Level4")
 					{
 						prazlxx=25;
 						prazl=50;
@@ -129,21 +129,21 @@ public class PlatformGenerator : MonoBehaviour {
 			}
 				else
 				{
-					// With any other selecetedLevel nothing spawns here, but the generator still
+					// With any other selectedLevel nothing spawns here, but the generator still
 					// advances.
-					if(MainMenu.selecetedLevel=="Level1")
+					if(MainMenu.selectedLevel=="Level1")
 					{
 						Instantiate (platform, transform.position, transform.rotation);
 					}
-					if(MainMenu.selecetedLevel=="Level2")
+					if(MainMenu.selectedLevel=="Level2")
 					{
 						Instantiate (platform2, transform.position, transform.rotation);
 					}
-					if(MainMenu.selecetedLevel=="Level3")
+					if(MainMenu.selectedLevel=="Level3")
 					{
 						Instantiate (platform3, transform.position, transform.rotation);
 					}
-					if(MainMenu.selecetedLevel=="Level4")
+					if(MainMenu.selectedLevel=="Level4")
 					{
 						Instantiate (platform4, transform.position, transform.rotation);
 					}

@@ -75,7 +75,7 @@ public class ship : MonoBehaviour {
         // Only an exact "Level1".."Level4" value switches backgrounds. Any other value leaves all
         // four as placed in the scene. Succeed later parses this string, so it must be "Level"
         // followed by an integer.
-        myLevel = MainMenu.selecetedLevel;
+        myLevel = MainMenu.selectedLevel;
         if (myLevel == "Level1") {
             level1Back.gameObject.SetActive (true);
             level2Back.gameObject.SetActive (false);

@@ -9,7 +9,7 @@ public class GameTests
 {
     static ship Play(string level = "Level1", string key = null)
     {
-        MainMenu.selecetedLevel = level;
+        MainMenu.selectedLevel = level;
         MenuTests.Open(2, key);
         return GameObject.Find("player").GetComponent<ship>();
     }

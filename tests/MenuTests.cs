@@ -71,7 +71,7 @@ public class MenuTests
         Open(1, "Level2");
         Program.Command("tap btnRight");
         Program.Command("tap btnLevel2");
-        Assert.Equal("Level2", MainMenu.selecetedLevel);
+        Assert.Equal("Level2", MainMenu.selectedLevel);
         Assert.Equal(2, Engine.Scene);
         Open(1);
         Program.Command("tap btnExit");
