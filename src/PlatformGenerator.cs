@@ -42,7 +42,7 @@ public class PlatformGenerator : MonoBehaviour {
 
 		if (transform.position.x < generationPoint.position.x) {
 			airheight=0;
-			int imazio=UnityEngine.Random.Range(0, prazl + 1);
+			int index=UnityEngine.Random.Range(0, prazl + 1);
 			// The first step uses a fixed gap of 12 instead of distancebetween.
 			if(cnt==1)
 			{
@@ -55,7 +55,7 @@ public class PlatformGenerator : MonoBehaviour {
 			{
 				try
 				{
-					int prazlxx=0;
+					int firstIndex=0;
 					// Each level draws from its own slice of praz: Level1 0-14, Level2 15-29,
 					// Level3 20-39, Level4 25-49. An index past the array end or an entry without
 					// Target throws; the catch then spawns nothing for this step.
@@ -65,32 +65,31 @@ public class PlatformGenerator : MonoBehaviour {
 					}
 					if(MainMenu.selectedLevel=="Level2")
 					{
-						prazlxx=15;	
+						firstIndex=15;	
 						prazl=30;
 					}
 					if(MainMenu.selectedLevel=="Level3")
 					{
-						prazlxx=20;
+						firstIndex=20;
 						prazl=40;
 					}
 					if(MainMenu.selectedLevel=="Level4")
 					{
-						prazlxx=25;
+						firstIndex=25;
 						prazl=50;
 					}
 					
-					imazio=UnityEngine.Random.Range(prazlxx, prazl);
-					additionalh=praz[imazio].GetComponent<Target>().additionalh;
-					if(praz[imazio].GetComponent<Target>().air==true)
+					index=UnityEngine.Random.Range(firstIndex, prazl);
+					additionalh=praz[index].GetComponent<Target>().additionalh;
+					if(praz[index].GetComponent<Target>().air==true)
 					{
 						// Airborne targets are lifted by an extra 8 to 14 units.
-						float airh=UnityEngine.Random.Range(8, 15);
-						airheight=airh;
+						airheight=UnityEngine.Random.Range(8, 15);
 					}
 					Vector3 position=new Vector3 (transform.position.x + platformWidth+12, transform.position.y+airheight+additionalh, transform.position.z);
 
 
-					Instantiate (praz[imazio], position, transform.rotation);
+					Instantiate (praz[index], position, transform.rotation);
 			
 					}
 					catch{}
@@ -101,26 +100,25 @@ public class PlatformGenerator : MonoBehaviour {
 				try
 				{
 					// Coins float 5 to 17 units above the generator.
-					float airh=UnityEngine.Random.Range(5, 18);
-					airheight=airh;
+					airheight=UnityEngine.Random.Range(5, 18);
 					Vector3 position=new Vector3 (transform.position.x + platformWidth+12, transform.position.y+airheight, transform.position.z);
 
 					// Entries here need a TargetShield component; one without it throws, and
 					// nothing spawns for this step.
-					if(!praz[imazio].GetComponent<TargetShield>().isDiamond)
+					if(!praz[index].GetComponent<TargetShield>().isDiamond)
 					{
 						// ran is 0 to 7, giving 1 to 8 coins per group.
 						float ran=UnityEngine.Random.Range(0, 8);
 						for(int i=0;i<ran+1;i++)
 						{
-							Instantiate (praz[imazio], position, transform.rotation);
+							Instantiate (praz[index], position, transform.rotation);
 							position=new Vector3 (transform.position.x + platformWidth+12+(i+1)*3, transform.position.y+airheight, transform.position.z);
 						}
 
 					}
 					else
 					{
-						Instantiate (praz[imazio], position, transform.rotation);	
+						Instantiate (praz[index], position, transform.rotation);	
 					}
 										
 

@@ -43,8 +43,8 @@ public class topGenerator : MonoBehaviour {
                 {
                     // The index is 0..praz.Length-1. An empty praz throws into the catch and
                     // nothing spawns.
-                    int prazAdet = Random.Range(0, prazl + 1);
-                    Instantiate(praz[prazAdet], transform.position, transform.rotation);
+                    int index = Random.Range(0, prazl + 1);
+                    Instantiate(praz[index], transform.position, transform.rotation);
                 }
                 catch
                 {
