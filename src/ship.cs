@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.AI;
 using UnityEngine.UI;
 using GoogleMobileAds.Api;
 
@@ -187,15 +186,14 @@ public class ship : MonoBehaviour {
     void FixedUpdate () {
         // For example, x = 400 with 30 shot points gives 400 - 155 + 30 = 275. The score is
         // negative while x is below 155 with no shot points.
-        score = (int)transform.position.x - 155 + (shootScores);
+        score = (int)transform.position.x - 155 + shootScores;
 
         AltinText.text = "Score: " + score.ToString();
         // The next target is 120% of the current score, so 201 gives 241. Each pass also adds 1%
         // to speed, and the level rises at most once per physics step.
         if (score > target)
         {
-            float bosluk1 = score * 1.2f;
-            target = (int)bosluk1;
+            target = (int)(score * 1.2f);
             LevelNr++;
             LevelText.text = "Level" + LevelNr.ToString() + " Target:" + target.ToString();
 
@@ -241,10 +239,10 @@ public class ship : MonoBehaviour {
             Effect();
             // The ray starts 8 units ahead of firePoint and points along +x, with a length of 20.
             Vector2 firePointPosition = new Vector2(firePoint.position.x + 8, firePoint.position.y);
-            Vector2 mousePosition = new Vector2(firePoint.position.x + 20, firePoint.position.y);
+            Vector2 aimPoint = new Vector2(firePoint.position.x + 20, firePoint.position.y);
 
             RaycastHit2D hit;
-            Ray2D ray = new Ray2D(firePointPosition, mousePosition - firePointPosition);
+            Ray2D ray = new Ray2D(firePointPosition, aimPoint - firePointPosition);
 
 
             hit = Physics2D.Raycast(ray.origin, ray.direction, 20);
@@ -283,20 +281,19 @@ public class ship : MonoBehaviour {
     void Effect()
     {
         Instantiate(bulletTrailPrefab, firePoint.position, firePoint.rotation);
-        Transform clone = firePoint;
 
         // The flash is parented to firePoint so it follows the character, and it is destroyed
         // after 0.2 s.
-        Transform clone2 = Instantiate(MazzleFlashEffectPrefab, firePoint.position, firePoint.rotation) as Transform;
-        clone2.parent = firePoint;
+        Transform muzzleFlash = Instantiate(MazzleFlashEffectPrefab, firePoint.position, firePoint.rotation);
+        muzzleFlash.parent = firePoint;
 
         if (soundisActive)
             GetComponent<AudioSource>().PlayOneShot(sesler[2]);
 
         // Range(2f, 2f) returns 2, so the flash is always scaled to 2.
         float Size = Random.Range(2f, 2f);
-        clone2.localScale = new Vector3(Size, Size, Size);
-        Destroy(clone2.gameObject, 0.2f);
+        muzzleFlash.localScale = new Vector3(Size, Size, Size);
+        Destroy(muzzleFlash.gameObject, 0.2f);
     }
 
     void OnTriggerEnter2D(Collider2D collision)

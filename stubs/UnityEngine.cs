@@ -423,9 +423,3 @@ namespace UnityEngine.UI
         public Sprite sprite;
     }
 }
-
-namespace UnityEngine.AI
-{
-    // ship.cs names this namespace and uses nothing from it; a namespace needs a type to exist.
-    internal class NavigationUnused { }
-}
