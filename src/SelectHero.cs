@@ -34,11 +34,9 @@ public class SelectHero : MonoBehaviour {
 
 	private void RequestInterstitialAds()
 	{
-		string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
-		string temp = adUnitId;
 		
 		
-		interstitial = new InterstitialAd (temp);
+		interstitial = new InterstitialAd (MainMenu.adTransID);
 		AdRequest request = new AdRequest.Builder ().Build ();
 		interstitial.OnAdClosed += Interstitial_OnAdClosed;
 		interstitial.OnAdFailedToLoad+=Interstitial_OnAdFailedToLoad;
@@ -61,10 +59,8 @@ public class SelectHero : MonoBehaviour {
 	private void showBannerAd()
 	{
 
-		string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
-		string temp = adUnitId;
 		AdRequest request = new AdRequest.Builder().Build();
-		BannerView banner=new BannerView(temp,AdSize.SmartBanner,AdPosition.Top);
+		BannerView banner=new BannerView(MainMenu.adBannerID,AdSize.SmartBanner,AdPosition.Top);
 		banner.LoadAd (request);
 	}
 

@@ -26,7 +26,6 @@ public class enemy : MonoBehaviour {
 		randomy = UnityEngine.Random.Range(-10, 10);
 		targetx = x + randomx ;
 		targety = 20  ;
-		targety = 20  ;
 		target = new Vector3 (targetx, targety);
 		// Speed is 1 to 11 units per second.
 		speed = UnityEngine.Random.Range(1, 12);
