@@ -131,7 +131,6 @@ namespace UnityEngine
         }
 
         public GameObject gameObject => this;
-        public bool activeSelf => self;
         public bool activeInHierarchy => self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool InScene => !prefab && !gone && (transform.parent == null || transform.parent.gameObject.InScene);
         public void SetActive(bool value) => self = value;
@@ -323,7 +322,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => values[name] = value;
         public void SetBool(string name, bool value) => values[name] = value;
         public int GetInteger(string name) => values.TryGetValue(name, out var v) ? (int)v : 0;
-        public float GetFloat(string name) => values.TryGetValue(name, out var v) ? (float)v : 0;
         public bool GetBool(string name) => values.TryGetValue(name, out var v) && (bool)v;
     }
 
